@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
@@ -69,7 +70,7 @@ namespace CameratoPDF
         {
             var status = await CrossPermissions.Current.RequestPermissionsAsync
             (Permission.Camera, Permission.Storage);
-            if (status.Count != 2)
+            if (status.Values.Any(s => s != PermissionStatus.Granted))
             {
                    await DisplayAlert("Permissions", "Please, We really need that", "Dismiss");
                    await GetPermissions();
@@ -81,9 +82,9 @@ namespace CameratoPDF
             try
             {
                 DependencyService.Get<IAdInterstitial>().ShowAd();
-                var fileImage = new System.IO.FileStream(args.Location, System.IO.FileMode.Open);
+                using var fileImage = new System.IO.FileStream(args.Location, System.IO.FileMode.Open);
 
-                var fileSave = new System.IO.FileStream(string.Format("{0}/{1}.pdf", DependencyService.Get<IDocs>().GetPath(), Guid.NewGuid()), System.IO.FileMode.CreateNew);
+                using var fileSave = new System.IO.FileStream(string.Format("{0}/{1}.pdf", DependencyService.Get<IDocs>().GetPath(), Guid.NewGuid()), System.IO.FileMode.CreateNew);
                 var document = new PdfDocument();
                 var page = document.Pages.Add();
                 var image = PdfImage.FromStream(fileImage);

@@ -31,11 +31,13 @@ namespace Syncfusion.Pdf
 
     public class PdfPage
     {
-        readonly PdfSharp.Pdf.PdfPage page;
-        XGraphics graphics;
-        public PdfPage(PdfSharp.Pdf.PdfPage page) { this.page = page; }
-        public XSize Size => new XSize(page.Width.Point, page.Height.Point);
-        public XGraphics Graphics => graphics ?? (graphics = XGraphics.FromPdfPage(page));
+        public PdfPage(PdfSharp.Pdf.PdfPage page)
+        {
+            Size = new XSize(page.Width.Point, page.Height.Point);
+            Graphics = XGraphics.FromPdfPage(page);
+        }
+        public XSize Size { get; }
+        public XGraphics Graphics { get; }
     }
 }
 

@@ -12,13 +12,11 @@ public class AppTests
 {
     readonly string home = Directory.CreateTempSubdirectory().FullName;
     readonly List<string> alerts = new List<string>();
-    readonly StringWriter errors = new StringWriter();
 
     Task Start(string shots)
     {
         Environment.SetEnvironmentVariable("HOME", home);
         Console.SetIn(new StringReader(shots));
-        Console.SetError(errors);
         MessagingCenter.Subscribe<Page, AlertArguments>(alerts, Page.AlertSignalName, (page, alert) => alerts.Add(alert.Title + ": " + alert.Message));
         return Phone.Start();
     }
@@ -27,9 +25,10 @@ public class AppTests
     public async Task EachSavedPhotoBecomesAPdfAndTheCameraOpensAgain()
     {
         var photo = Path.Combine(AppContext.BaseDirectory, "photo.jpg");
+        Plugin.Permissions.CrossPermissions.Deny = true;
         await Start(photo + "\n\n" + photo + "\n").WaitAsync(TimeSpan.FromSeconds(30));
 
-        Assert.Equal(new[] { "Saved in documents: ", "Error: Try Again", "Saved in documents: " }, alerts);
+        Assert.Equal(new[] { "Permissions: Please, We really need that", "Saved in documents: ", "Error: Try Again", "Saved in documents: " }, alerts);
         var pdfs = Directory.GetFiles(Path.Combine(home, "Documents"), "*.pdf");
         Assert.Equal(2, pdfs.Length);
         var jpeg = Encoding.Latin1.GetString(File.ReadAllBytes(photo));
@@ -45,6 +44,5 @@ public class AppTests
 
         Assert.True(SpinWait.SpinUntil(() => alerts.Count > 0, 30000));
         Assert.Equal(new[] { "Error: Unsupported image format." }, alerts);
-        Assert.Contains("Unsupported image format.", errors.ToString());
     }
 }

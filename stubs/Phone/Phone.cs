@@ -1,4 +1,4 @@
-// Stand-in for the phone that hosts the app, and the program's start; its ad service shows no ads.
+// Stand-in for the phone that hosts and starts the app; its ad service shows no ads.
 using System;
 using System.IO;
 using System.Reflection;
