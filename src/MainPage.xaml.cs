@@ -50,8 +50,7 @@ namespace CameratoPDF
         {
             try
             {
-                var resultado = await TakePhoto();
-                var image = resultado;
+                var image = await TakePhoto();
                 var SfEditor = new SfImageEditor
                 {
                     Source = ImageSource.FromStream(() => { return image.GetStream(); })
